@@ -1,0 +1,824 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using EvreTix.BLL;
+using EvreTix.Common;
+using EvreTix.Components;
+using System.Globalization;
+
+public partial class StoreCart : System.Web.UI.Page
+{
+    
+    protected EvreTix.BLL.B_UserProduct bll = new EvreTix.BLL.B_UserProduct();
+    protected B_User buser = new B_User();
+    protected EvreTix.BLL.B_UserCartPro Cll = new EvreTix.BLL.B_UserCartPro();
+    protected EvreTix.BLL.B_UserCart ACl = new EvreTix.BLL.B_UserCart();
+    protected B_Content contentBll = new B_Content();
+    private int catid;
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        B_User.CheckIsLogged(Request.RawUrl);
+        EvreTix.Model.M_UserCart uscjm = new EvreTix.Model.M_UserCart();
+        EvreTix.Model.M_UserCartPro ucpjm = new EvreTix.Model.M_UserCartPro();
+        EvreTix.Model.M_UserProduct Proinfojm = new EvreTix.Model.M_UserProduct();
+
+        string userName = buser.GetLogin().UserName;
+        string messagejm = Request.QueryString["message"];
+        string types = Request.QueryString["types"];
+        string messagejm2 = "";
+        string messagejm3 = "";
+        int cartid;
+        int userid;
+        int pronum;
+        EvreTix.Model.M_UserInfo buserinfo = buser.GetUserByName(userName);
+        int buserid = buserinfo.UserID;
+
+        if (!string.IsNullOrEmpty(messagejm))
+        {
+            Label1.Text = messagejm;
+        }
+
+        //加入购物车业务开始
+        string[] Pids;
+        if (!string.IsNullOrEmpty(Request["ID"]))
+        {
+            string pri = Request["ID"];
+            Pids = pri.Split(',');
+        }
+        else
+        {
+            Pids = new string[0];
+        }
+        string[] proids = Pids;
+        string[] Pnum;
+        if (!string.IsNullOrEmpty(Request["Pronum"]))
+        {
+            string pnu = Request["Pronum"];
+            Pnum = pnu.Split(',');
+        }
+        else
+        {
+            Pnum = new string[0];
+        }
+        string[] pronums = Pnum;
+
+        if (!IsPostBack)
+        {
+            if (proids.Length > 0)
+            {
+                string pd432ddd = "";
+                for (int k = 0; k < proids.Length && k < pronums.Length; k++)
+                {
+                    //得到当前商品的数量,和商品ID
+                    int pronumk = DataConverter.CLng(pronums[k]);
+                    int proidk = DataConverter.CLng(proids[k]);
+                    pd432ddd = pd432ddd + proidk + ",";
+                    if (pronumk >= 1 && proidk >= 1)
+                    {//判断这个商品有没有被封锁,数量价格是否正常!
+                        if (bll.GetProductByUid(proidk).Rows.Count >= 1)
+                        {//有这个商品
+                            EvreTix.Model.M_UserProduct pttp = bll.GetproductByid(proidk);
+                            if (HttpContext.Current.Request.Cookies["Shopby"] == null || HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"] == null || HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"] == "")
+                            {
+                                String aFinalNum = "";
+                                aFinalNum = "CT" + Convert.ToString(System.DateTime.Now.Year) + Convert.ToString(System.DateTime.Now.Month) + Convert.ToString(System.DateTime.Now.Day) + Convert.ToString(System.DateTime.Now.Hour) + Convert.ToString(System.DateTime.Now.Minute) + Convert.ToString(System.DateTime.Now.Second) + Convert.ToString(System.DateTime.Now.Millisecond);
+                                String p5gfd5 = aFinalNum.ToString();
+                                String p5g52fd5 = EvreTix.Common.StringHelper.MD5A(p5gfd5, 10, 6);
+                                string pz642 = System.DateTime.Now.ToString();
+                                string pzvv = EvreTix.Common.StringHelper.MD5A(pz642, 5, 10);
+                                string pz888 = EvreTix.Common.StringHelper.MD5A(userName, 5, 10);
+                                string p8ggg = p5g52fd5 + "-" + pzvv + "-" + pz888;
+                                HttpContext.Current.Response.Cookies["Shopby"]["OrderNo"] = p8ggg;
+                            }
+
+                            string carid = HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"];
+
+                            DataTable dts = new DataTable();
+                            dts = ACl.FondCartno(carid);
+                            System.DateTime Addtime1;
+                            string username; string Cartid; string Getip = ""; string FarePrice; double AllMoney;
+
+                            if (dts.Rows.Count < 1)
+                            {//无此购物车则新建
+
+                                uscjm.id = 0;
+                                uscjm.Username = userName.ToString();
+                                uscjm.Cartid = carid.ToString();
+                                uscjm.Userid = DataConverter.CLng(buserid);
+                                uscjm.Addtime = System.DateTime.Now;
+                                uscjm.colonelTime = System.DateTime.Now;
+                                uscjm.Getip = getIP();
+
+                                uscjm.AllMoney = 0;
+                                uscjm.FarePrice = pttp.FarePrice;
+                                uscjm.Pronum = 0;
+                                ACl.Add(uscjm);
+
+                                DataTable mnsd = ACl.FondCartno(carid);
+
+                                cartid = DataConverter.CLng(mnsd.Rows[0]["id"].ToString());
+                                username = mnsd.Rows[0]["Username"].ToString();
+                                Cartid = mnsd.Rows[0]["Cartid"].ToString();
+                                userid = DataConverter.CLng(mnsd.Rows[0]["Userid"].ToString());
+                                Addtime1 = DataConverter.CDate(mnsd.Rows[0]["Addtime"].ToString());
+                                Getip = mnsd.Rows[0]["Getip"].ToString();
+                                FarePrice = mnsd.Rows[0]["FarePrice"].ToString();
+                                AllMoney = DataConverter.CDouble(mnsd.Rows[0]["AllMoney"].ToString());
+                                pronum = DataConverter.CLng(mnsd.Rows[0]["Pronum"].ToString());
+                            }
+                            else
+                            {
+                                cartid = DataConverter.CLng(dts.Rows[0]["id"].ToString());
+                                username = dts.Rows[0]["Username"].ToString();
+                                Cartid = dts.Rows[0]["Cartid"].ToString();
+                                userid = DataConverter.CLng(dts.Rows[0]["Userid"].ToString());
+                                Addtime1 = DataConverter.CDate(dts.Rows[0]["Addtime"].ToString());
+                                Getip = dts.Rows[0]["Getip"].ToString();
+                                FarePrice = dts.Rows[0]["FarePrice"].ToString();
+                                AllMoney = DataConverter.CDouble(dts.Rows[0]["AllMoney"].ToString());
+                                pronum = DataConverter.CLng(dts.Rows[0]["Pronum"].ToString());
+                            }
+
+                            int nnnjm = 0;
+                            if (pttp.Quota < pronumk)
+                            {
+                                nnnjm = pttp.Quota;
+                                messagejm2 = "商品数量大于最高购买数量，系统自动将数量调整到" + nnnjm + "! ";
+                            }
+                            else if (pttp.DownQuota > pronumk)
+                            {
+                                nnnjm = pttp.DownQuota;
+                                messagejm2 = "商品数量小于最低购买数量，系统自动将数量调整到" + nnnjm + "! ";
+                            }
+                            else
+                            {
+                                nnnjm = pronumk;
+                            }
+                            decimal ShiPrice = 0;
+                            ShiPrice = DataConverter.CDecimal(GetUserShiPrice(pttp.ID.ToString()));
+                            //入库及费用计算开始!
+                            int ynsd_wholesales = pttp.Wholesales;
+                            string aInfofr = pttp.Wholesalesinfo;
+                            decimal AllMoneyNow = (decimal)0;
+                            string[] stringaInfo = aInfofr.Split(',');
+                            string stringaInfo1 = stringaInfo[0];
+                            string stringaInfo2 = stringaInfo[1];
+                            string stringaInfo3 = stringaInfo[2];
+                            string[] stringaInfo1s = stringaInfo1.Split('|');
+                            string[] stringaInfo2s = stringaInfo2.Split('|');
+                            string[] stringaInfo3s = stringaInfo3.Split('|');
+                            double strbig = DataConverter.CDouble(stringaInfo1s[0]);
+                            double strmid = DataConverter.CDouble(stringaInfo2s[0]);
+                            double strsm = DataConverter.CDouble(stringaInfo3s[0]);
+                            if (ynsd_wholesales == 1)
+                            {
+                                if (nnnjm < strsm)
+                                { //小
+                                    if (nnnjm < strmid)
+                                    { //中
+                                        if (nnnjm < strbig)
+                                        { //大
+
+                                            ShiPrice = DataConverter.CDecimal(ShiPrice);
+
+                                        }
+                                        else
+                                        {
+                                            ShiPrice = DataConverter.CDecimal(stringaInfo1s[1]);
+
+                                        }
+
+                                    }
+                                    else
+                                    {
+                                        ShiPrice = DataConverter.CDecimal(stringaInfo2s[1]);
+                                    }
+
+                                }
+                                else
+                                {
+                                    ShiPrice = DataConverter.CDecimal(stringaInfo3s[1]);
+                                }
+
+                            }
+                            decimal nbzs123db = ShiPrice * nnnjm;
+
+                            int pdRE = pttp.Rateset;
+                            decimal cvvvk = pttp.Rate;
+                            switch (pdRE)
+                            {
+                                case 1:    //会员优惠-8%
+                                    AllMoneyNow = nbzs123db - (nbzs123db * (cvvvk / 100));
+
+                                    break;
+                                case 2: //会员价格
+                                    AllMoneyNow = nbzs123db;
+                                    break;
+                                case 3: //成本价格+加价比率
+                                    AllMoneyNow = nbzs123db + (nbzs123db * (cvvvk / 100));
+                                    break;
+                                case 4: //成本价格
+                                    AllMoneyNow = nbzs123db;
+                                    break;
+                            }
+
+                            bool ypd123 = false;
+                            ucpjm = Cll.GetSelect(pttp.ID, cartid);
+                            ucpjm.Addtime = System.DateTime.Now;
+                            ucpjm.CartID = cartid;
+                            ucpjm.ProID = pttp.ID;
+                            ucpjm.Shijia = DataConverter.CDouble(ShiPrice);
+                            ucpjm.Danwei = pttp.ProUnit;
+                            ucpjm.Proname = pttp.Proname;
+                            ucpjm.Username = userName;
+                            ucpjm.FarePrice = pttp.FarePrice;
+                            if (ucpjm != null && ucpjm.id > 0)
+                            {
+
+                                ucpjm.AllMoney = ucpjm.AllMoney + DataConverter.CDouble(AllMoneyNow);
+                                ucpjm.Pronum = ucpjm.Pronum + nnnjm;
+                                ypd123 = true;
+                            }
+                            else
+                            {
+                                ucpjm.AllMoney = DataConverter.CDouble(AllMoneyNow);
+                                ucpjm.Pronum = nnnjm;
+                            }
+
+
+                            int bb = pttp.Stock;
+                            if (pttp.Sales == 1)
+                            {
+                                if (pttp.Stock <= 1 && bb < 1)
+                                {
+                                    if (pttp.Allowed != 1)
+                                    {
+                                        messagejm3 = "系统消息：加入购物车失败！缺货!系统不允许缺货时购买!";
+                                    }
+                                    else
+                                    {
+                                        if (pttp.Wholesaleone == 1 && nnnjm >= 1)
+                                        {
+
+                                            if (ypd123 == true)
+                                            {
+                                                Cll.Update(ucpjm);
+                                            }
+                                            else
+                                            {
+                                                Cll.Add(ucpjm);
+                                            }
+                                            bll.ProUpStock(pttp.ID, bb);
+                                            uscjm.id = cartid; uscjm.Username = username.ToString(); uscjm.Cartid = Cartid.ToString();
+                                            uscjm.Userid = DataConverter.CLng(userid); uscjm.Addtime = Addtime1; uscjm.Getip = getIP();
+                                            uscjm.FarePrice = ucpjm.FarePrice; uscjm.AllMoney = AllMoney + DataConverter.CDouble(AllMoneyNow);
+                                            uscjm.Pronum = pronum + nnnjm; ACl.Update(uscjm);
+                                            messagejm3 = "系统消息：" + messagejm2 + "加入购物车成功!";
+                                        }
+                                        else if (pttp.Wholesales == 1 && nnnjm >= strbig)
+                                        {
+
+                                            if (ypd123 == true)
+                                            {
+                                                Cll.Update(ucpjm);
+                                            }
+                                            else
+                                            {
+                                                Cll.Add(ucpjm);
+                                            }
+                                            bll.ProUpStock(pttp.ID, bb);
+                                            uscjm.id = cartid; uscjm.Username = username.ToString(); uscjm.Cartid = Cartid.ToString();
+                                            uscjm.Userid = DataConverter.CLng(userid); uscjm.Addtime = Addtime1; uscjm.Getip = getIP();
+                                            uscjm.FarePrice = ucpjm.FarePrice; uscjm.AllMoney = AllMoney + DataConverter.CDouble(AllMoneyNow);
+                                            uscjm.Pronum = pronum + nnnjm;
+                                            ACl.Update(uscjm);
+                                            messagejm3 = "系统消息：" + messagejm2 + "批发加入购物车成功!";
+                                        }
+                                        else
+                                        {
+                                            messagejm3 = "系统消息：加入购物车失败!系统不允许单独购买!或者购买数量少于一!";
+                                        }
+                                    }
+                                }
+                                else
+                                {
+                                    if (ypd123 == true)
+                                    {
+                                        Cll.Update(ucpjm);
+                                    }
+                                    else
+                                    {
+                                        Cll.Add(ucpjm);
+                                    }
+                                    bll.ProUpStock(pttp.ID, bb);
+                                    uscjm.id = cartid; uscjm.Username = username.ToString(); uscjm.Cartid = Cartid.ToString(); uscjm.Userid = DataConverter.CLng(userid);
+                                    uscjm.Addtime = Addtime1; uscjm.Getip = getIP(); uscjm.FarePrice = ucpjm.FarePrice;
+                                    uscjm.AllMoney = AllMoney + DataConverter.CDouble(AllMoneyNow);
+                                    uscjm.Pronum = pronum + nnnjm;
+                                    uscjm.colonelTime = System.DateTime.Now;
+                                    ACl.Update(uscjm);
+                                    messagejm3 = "系统消息：" + messagejm2 + "加入购物车成功!";
+
+
+                                }
+
+
+                            }
+                            else
+                            {
+                                messagejm3 = "此商品已经停止了销售!";
+                            }
+
+
+
+
+                        }
+
+                    }
+
+                }//..........................循环完成...........
+
+                Response.Redirect("StoreCart.aspx?types=" + Request.QueryString["types"] + "&SID=" + Request.QueryString["SID"] + "&FareID=" + Request.QueryString["FareID"] + "&message=" + messagejm3 + "");
+
+
+
+
+            }
+        }
+
+
+        //加入购物车业务完成!!!!!
+
+        if (Request.Cookies["Shopby"] != null && !string.IsNullOrEmpty(Request.Cookies["Shopby"]["OrderNo"]))
+        {
+            int iPageCurrent;
+            if (Request.Form["DropDownList1"] != null)
+            {//第几页
+                iPageCurrent = Convert.ToInt32(Request.Form["DropDownList1"]);
+            }
+            else
+            {
+                iPageCurrent = Convert.ToInt32(Request.QueryString["CurrentPage"]);
+            }
+            if (iPageCurrent <= 0)
+            {
+                iPageCurrent = 1;
+            }
+
+            string carid2092 = System.Web.HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"].ToString();
+
+
+
+
+            //使用DataTable获取记录数开始
+            System.Data.DataTable DataTable197 = ACl.FondCartno(carid2092); if (DataTable197.Rows.Count > 0)
+            {
+                int cid135 = DataConverter.CLng(DataTable197.Rows[0]["id"]);
+                getscore(cid135);
+                DataTable vvv893 = Cll.GetCartProCartID(cid135);
+                string sqffdd = "select UserID from ZL_UserShop where ID in (SELECT Proid FROM ZL_UserCartPro where CartID=" + cid135 + " ) group by UserID";
+
+                DataTable dg432 = EvreTix.SQLDAL.SqlHelper.ExecuteTable(CommandType.Text, sqffdd);
+                PagedDataSource pg2k = new PagedDataSource();
+                pg2k.DataSource = dg432.DefaultView;
+                pg2k.AllowPaging = true;
+                pg2k.PageSize =10;
+                pg2k.CurrentPageIndex = iPageCurrent - 1;
+                product.DataSource = pg2k; product.DataBind();
+                Allnum.Text = vvv893.DefaultView.Count.ToString();
+
+                int pn = pg2k.PageCount;
+                int cp = pg2k.CurrentPageIndex;
+                int c0 = iPageCurrent - 1;
+                int c = iPageCurrent + 1;
+                int d = pn;
+                if (pn <= iPageCurrent)
+                {
+                    c = pn;
+                    Downpage.Enabled = false;
+                }
+                else
+                {
+                    Downpage.Enabled = true;
+                }
+                if (c0 <= 0)
+                {
+                    c0 = 0;
+                    Nextpage.Enabled = false;
+                }
+                else
+                {
+                    Nextpage.Enabled = true;
+                }
+                Toppage.Text = "<a href=?Currentpage=0>首页</a>";
+                Nextpage.Text = "<a href=?Currentpage=" + c0.ToString() + ">上一页</a>";
+                Downpage.Text = "<a href=?Currentpage=" + c.ToString() + ">下一页</a>";
+                Endpage.Text = "<a href=?Currentpage=" + d.ToString() + ">尾页</a>";
+
+                Nowpage.Text = iPageCurrent.ToString();
+                PageSize.Text = pn.ToString();
+                pagess.Text = pg2k.PageSize.ToString();
+                if (!this.Page.IsPostBack)
+                {
+                    for (int w = 1; w <= pn; w++)
+                    {
+                        DropDownList1.Items.Add(w.ToString());
+                    }
+                }
+
+
+
+                int f432kk = vvv893.Rows.Count;
+                double AllMoney2 = 0;
+                double FarePrice = 0;
+                for (int k = 0; k < f432kk; k++)
+                {
+                    DataConverter.CLng(vvv893.Rows[k]["Pronum"].ToString());
+                    AllMoney2 = AllMoney2 + Convert.ToDouble(vvv893.Rows[k]["AllMoney"]);
+                }
+
+                AllMoney2 = Math.Round(AllMoney2, 2) + FarePrice;
+                string AllMoneym = AllMoney2.ToString();
+
+                if (AllMoneym.IndexOf(".") == -1)
+                {
+                    AllMoneym = AllMoneym + ".00";
+                }
+            }
+        }
+        //使用DataTable获取记录数完成
+
+
+        if (!IsPostBack)
+        {
+            string menu;
+            int cid;
+            menu = Request.QueryString["menu"];
+            cid = DataConverter.CLng(Request.QueryString["cid"]);
+        switch (menu)
+        {
+            case "del"://删除
+                EvreTix.Model.M_UserCartPro delnbcc = new EvreTix.Model.M_UserCartPro();
+                EvreTix.Model.M_UserCart delnbnnbcc = new EvreTix.Model.M_UserCart();
+                delnbcc = Cll.GetCartProByid(cid);
+                int delcartid = delnbcc.CartID;
+                int delpronum = delnbcc.Pronum;
+                int jm32434 = delnbcc.ProID;
+
+                delnbnnbcc = ACl.GetCartByid(delcartid);
+                int jmgvw994 = delnbnnbcc.Pronum;
+                int jsbc = jmgvw994 - delpronum;
+                if (jsbc < 0) jsbc = 0;
+                EvreTix.Model.M_UserCart delnbcc2 = new EvreTix.Model.M_UserCart();
+                delnbcc2.id = delnbnnbcc.id;
+                delnbcc2.Username = delnbnnbcc.Username;
+                delnbcc2.Cartid = delnbnnbcc.Cartid;
+                delnbcc2.Userid = delnbnnbcc.Userid;
+                delnbcc2.Addtime = delnbnnbcc.Addtime;
+                delnbcc2.Getip = getIP();
+                delnbcc2.colonelTime = System.DateTime.Now;
+                delnbcc2.AllMoney = delnbnnbcc.AllMoney - delnbcc.AllMoney;
+                delnbcc2.Pronum = jsbc;
+
+                ACl.Update(delnbcc2);
+
+
+                Cll.DeleteByID(cid);
+                messagejm = "删除购物车内商品ID:" + cid + "成功!";
+                Response.Redirect("StoreCart.aspx?types=" + Request.QueryString["types"] + "&SID=" + Request.QueryString["SID"] + "&message=" + messagejm + "");
+                break;
+            case "edit":
+                break;
+            case "editok":
+                messagejm = "修改购物车内商品ID:" + cid + "成功!";
+                Response.Redirect("StoreCart.aspx?types=" + Request.QueryString["types"] + "&SID=" + Request.QueryString["SID"] + "&message=" + messagejm + "");
+                break;
+        }
+        }
+    }
+
+
+    public string getIP()
+    {
+        string IP = string.Empty;
+        IP = HttpContext.Current.Request.ServerVariables["HTTP_X_FORWARDED_FOR"];
+        if (IP == null || IP == string.Empty)
+        {
+            IP = HttpContext.Current.Request.ServerVariables["REMOTE_ADDR"];
+        }
+        if (IP == null || IP == string.Empty)
+        {
+            IP = HttpContext.Current.Request.UserHostAddress;
+        }
+        if (IP == null || IP == string.Empty)
+        {
+            return "0.0.0.0";
+        }
+        return IP;
+    }
+
+    public string getproimg(string proid)
+    {
+        int adssccf = DataConverter.CLng(proid);
+        EvreTix.Model.M_UserProduct Proifno = bll.GetproductByid(adssccf);
+        string StrFa = Proifno.Thumbnails;
+        return getproimgs(StrFa);
+    }
+    //购物车商品图 显示默认图
+    public string getproimgs(string type)
+    {
+        string cijm = "";
+
+        if (!string.IsNullOrEmpty(type))
+        {
+            type = type.ToLower();
+        }
+        if (!string.IsNullOrEmpty(type))
+        {
+            if (type.IndexOf(".gif") > -1 || type.IndexOf(".jpg") > -1 || type.IndexOf(".png") > -1)
+            {
+
+
+
+                string gdsi = SiteConfig.SiteOption.UploadDir.Replace("/", "") + "/";
+                if (type.StartsWith("http://", true, CultureInfo.CurrentCulture) || type.StartsWith("/", true, CultureInfo.CurrentCulture) || type.StartsWith(gdsi, true, CultureInfo.CurrentCulture))
+                {
+                    cijm = "<img src=../../" + type + " width=60 height=45>";
+                }
+                else
+                {
+                    cijm = "<img src=../../" + SiteConfig.SiteOption.UploadDir + "/" + type + " width=60 height=45>";
+                }
+            }
+            else
+            {
+                cijm = "<img src=../../UploadFiles/nopic.gif width=60 height=45>";
+            }
+        }
+        else
+        {
+            cijm = "<img src=../../UploadFiles/nopic.gif width=60 height=45>";
+        }
+        return cijm;
+    }
+
+
+
+    public string getProUnit(string proid)
+    {
+        int aaswss = DataConverter.CLng(proid);
+        EvreTix.Model.M_UserProduct Proinfo13 = bll.GetproductByid(aaswss);
+        string sts = Proinfo13.ProUnit;
+        return sts;
+    }
+
+
+    //是否打折 显示价格jiage
+    public string getjiage(string type, string proid)
+    {
+        int aa = DataConverter.CLng(proid);
+        int mm = DataConverter.CLng(type);
+        EvreTix.Model.M_UserProduct Proinfovvv = bll.GetproductByid(aa);
+        string d = "";
+        if (type == "1")
+        {
+            d = DataConverter.CDouble(Math.Round(Proinfovvv.ShiPrice, 2)).ToString();
+        }
+        else if (type == "2")
+        {
+            d = Math.Round(DataConverter.CDecimal(GetUserShiPrice(proid)), 2).ToString();
+        }
+
+        if (d.IndexOf(".") == -1)
+        {
+            d = d + ".00";
+        }
+        return d;
+    }
+    // newstype 特价商品显示字匹
+    public string formatnewstype(string proid)
+    {
+        int proid2 = DataConverter.CLng(proid);
+        EvreTix.Model.M_UserProduct Proinfo = bll.GetproductByid(proid2);
+        int str1 = Proinfo.ProClass;
+        int newstype;
+
+        string str2 = "";
+
+        newstype = DataConverter.CLng(str1.ToString());
+        if (newstype == 2)
+        {
+            str2 = "<font color=red>特价</font>";
+        }
+        else if (newstype == 1)
+        {
+            str2 = "<font color=blue>正常</font>";
+        }
+        return str2;
+    }
+    //计算商品总价
+    public string getprojia(string cid)
+    {
+        int cudsjsd = DataConverter.CLng(cid);
+        string d = "";
+        EvreTix.Model.M_UserCartPro dcc23 = Cll.GetCartProByid(cudsjsd);
+        d = Math.Round((dcc23.Shijia * dcc23.Pronum), 2).ToString();
+        if (d.IndexOf(".") == -1)
+        {
+            d = d + ".00";
+        }
+        return d;
+    }
+    //计算商品总价
+    public string getprojias(string price, string num)
+    {
+        return (Convert.ToDouble(price) * Convert.ToInt32(num)).ToString();
+    }
+
+
+    //格式化数值
+    public string shijia(string jiage)
+    {
+        double ddx21 = DataConverter.CDouble(jiage);
+        double ss = Math.Round(ddx21, 2);
+        string ssq = ss.ToString();
+        if (ssq.IndexOf(".") == -1)
+        {
+            ssq = ssq + ".00";
+        }
+        return ssq;
+    }
+
+    //得到积分
+    protected void getscore(int id)
+    {
+        int jifen432 = 0;
+        DataTable cartProDt = new DataTable();
+        cartProDt = Cll.GetCartProCartID(id);
+        for (int c1 = 0; c1 < cartProDt.Rows.Count; c1++)
+        {
+            //取得数量
+            int cijm = DataConverter.CLng(cartProDt.Rows[c1]["Pronum"]);
+            int proids = DataConverter.CLng(cartProDt.Rows[c1]["ProID"]);
+            //取出对应积分.
+            EvreTix.Model.M_UserProduct prtp = bll.GetproductByid(proids);
+            jifen432 += prtp.Integral * cijm;
+        }
+        allscore.Text = jifen432.ToString();
+    }
+
+
+
+
+    protected void Button1_Click(object sender, EventArgs e)
+    {
+
+        if (string.IsNullOrEmpty(Request.Form["idChk"]))
+        {
+            ClientScript.RegisterStartupScript(this.GetType(), "info", "alert('请先选定要付款的商品!!!');", true);
+        }
+        else
+        {
+            if (bll.CheckIsOneShop(Cll.GetProductIDByCarID(catid)))
+            {
+                Response.Cookies["Store"]["ID"] = Request.Form["idChk"];
+                Response.Redirect("ConfirmStoreCart.aspx?types=" + Request.QueryString["types"] + "&SID=" + Request.Form["ShopID"]);
+            }
+            else
+            {
+                ClientScript.RegisterStartupScript(this.GetType(), "", "alert('购物车中不能存在不同商家的商品，请先删除购物车中其他商家的商品！');location.href=location.href;", true);
+            }
+        }
+    }
+
+
+    private double GetUserShiPrice(string pid)
+    {
+        EvreTix.Model.M_UserProduct Proifno = bll.GetproductByid(EvreTix.Common.DataConverter.CLng(pid));
+        double Price = 0;
+        if (Proifno != null && Proifno.ID > 0)
+        {
+            string[] p; string[] up;
+            p = Proifno.FestPeriod.Split('|');
+            Price = EvreTix.Common.DataConverter.CDouble(Proifno.LinPrice);
+            if (p != null && p.Length > 1)
+            {
+                if (EvreTix.Common.DataConverter.CDate(p[0]) <= System.DateTime.Now && EvreTix.Common.DataConverter.CDate(p[1]) >= System.DateTime.Now && Proifno.FestlPrice > 0)
+                {
+                    Price = Proifno.FestlPrice;
+                }
+                else
+                {
+                    if (System.DateTime.Now.AddDays(Proifno.bookDay) >= EvreTix.Common.DataConverter.CDate(p[0]) && System.DateTime.Now.AddDays(Proifno.bookDay) <= EvreTix.Common.DataConverter.CDate(p[1]) && Proifno.BookPrice > 0)
+                    {
+                        Price = Proifno.BookPrice;
+                    }
+                    else if (!string.IsNullOrEmpty(Proifno.UserPrice) && this.buser.CheckLogin() == true)
+                    {
+                        if (Proifno.UserType == 0 && EvreTix.Common.DataConverter.CDouble(Proifno.UserPrice) > 0)
+                        {
+                            Price = EvreTix.Common.DataConverter.CDouble(Proifno.UserPrice);
+                        }
+                        else
+                        {
+                            up = Proifno.UserPrice.Split(',');
+                            if (up != null && up.Length > 0)
+                            {
+                                for (int i = 0; i < up.Length; i++)
+                                {
+                                    string[] Group = up[i].Split('|');
+                                    if (Group != null && Group.Length > 1 && EvreTix.Common.DataConverter.CLng(Group[0]) == this.buser.GetLogin().GroupID && EvreTix.Common.DataConverter.CDouble(Group[1]) > 0)
+                                    {
+                                        Price = EvreTix.Common.DataConverter.CDouble(Group[1]);
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                Price = EvreTix.Common.DataConverter.CDouble(Proifno.LinPrice);
+                            }
+                        }
+                    }
+                    else
+                    {
+                        Price = EvreTix.Common.DataConverter.CDouble(Proifno.LinPrice);
+                    }
+                }
+            }
+            else
+            {
+                Price = EvreTix.Common.DataConverter.CDouble(Proifno.LinPrice);
+            }
+        }
+        return Price;
+    }
+
+    protected void product_ItemDataBound(object sender, System.Web.UI.WebControls.RepeaterItemEventArgs e)
+    {
+        string carid2 = System.Web.HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"].ToString();
+
+        System.Data.DataTable carid = ACl.FondCartno(carid2);
+        int cid135 = DataConverter.CLng(carid.Rows[0]["id"]);
+        catid = cid135;
+        DataTable vvv893 = Cll.GetCartProCartID(cid135);
+        if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
+        {
+            System.Web.UI.WebControls.Label L_Shop = (System.Web.UI.WebControls.Label)e.Item.FindControl("L_Shop");//店铺名
+            System.Web.UI.WebControls.Repeater cartinfo = (System.Web.UI.WebControls.Repeater)e.Item.FindControl("cartinfo");//购物车信息
+            //获取店铺的ID
+            System.Data.DataRowView drv = (System.Data.DataRowView)e.Item.DataItem;
+            int UserIDs = EvreTix.SQLDAL.DataConvert.CLng(drv["userID"].ToString());
+            string sqf = "select ID from ZL_UserShop where UserID=" + UserIDs + "";
+            DataTable dt = EvreTix.SQLDAL.SqlHelper.ExecuteTable(CommandType.Text, sqf);
+            string chdd = "select UserName from ZL_User where UserID=" + UserIDs + "";
+            DataTable dtName = EvreTix.SQLDAL.SqlHelper.ExecuteTable(CommandType.Text, chdd);
+            string c1 = "select TableName from ZL_CommonModel where Inputer=@Inputer And TableName like 'ZL_Store_%'";
+            DataTable dtModel = EvreTix.SQLDAL.SqlHelper.ExecuteTable(CommandType.Text, c1, new System.Data.SqlClient.SqlParameter[] { new System.Data.SqlClient.SqlParameter("@Inputer", dtName.Rows[0]["UserName"].ToString()) });
+            string s1 = dt.Rows[0]["ID"].ToString();
+            string RusSql = "select StoreName from " + dtModel.Rows[0]["TableName"].ToString() + " where UserID=" + UserIDs + "";
+            DataTable dtStoreName = EvreTix.SQLDAL.SqlHelper.ExecuteTable(CommandType.Text, RusSql);
+            string str = dtStoreName.Rows[0]["StoreName"].ToString();
+            L_Shop.Text =str;
+            DataTable dt4 = EvreTix.SQLDAL.Sql.Sel("ZL_UserCartPro", "ProID in (select ID from ZL_UserShop where UserID=" + UserIDs + ")  and CartID=" + cid135 + "", "");
+            cartinfo.DataSource = dt4;
+            cartinfo.DataBind();
+       
+            int f4 = dt4.Rows.Count;
+            double AllMoney = 0;
+            double FarePrice = 0;
+            for (int k = 0; k < f4; k++)
+            {
+                DataConverter.CLng(dt4.Rows[k]["Pronum"].ToString());
+                AllMoney = AllMoney + Convert.ToDouble(dt4.Rows[k]["AllMoney"]);
+            }
+
+            AllMoney = Math.Round(AllMoney, 2) + FarePrice;
+            string AllMoneym = AllMoney.ToString();
+            if (AllMoneym.IndexOf(".") == -1)
+            {
+                AllMoneym = AllMoneym + ".00";
+            }
+        }
+    }
+    /// <summary>
+    /// 根据产品获取其对应的商铺ID
+    /// </summary>
+    /// <param name="proid"></param>
+    /// <returns></returns>
+    public string GetUserShopID(string proid)
+    {
+        EvreTix.Model.M_UserProduct model = bll.GetproductByid(Convert.ToInt32(proid));
+        if (model != null)
+            return contentBll.GetGeneralID(buser.GetUserNameByIDS(model.UserID.ToString()));
+        return "0";
+    }
+    public string GetUserShopIDByUserID(string userid)
+    {
+        return contentBll.GetGeneralID(buser.GetUserNameByIDS(userid));
+    }
+}
