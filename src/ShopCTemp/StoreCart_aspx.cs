@@ -94,6 +94,7 @@ public partial class StoreCart : System.Web.UI.Page
                                 string pz888 = EvreTix.Common.StringHelper.MD5A(userName, 5, 10);
                                 string p8ggg = p5g52fd5 + "-" + pzvv + "-" + pz888;
                                 HttpContext.Current.Response.Cookies["Shopby"]["OrderNo"] = p8ggg;
+                                HttpContext.Current.Request.Cookies.Set(HttpContext.Current.Response.Cookies["Shopby"]);
                             }
 
                             string carid = HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"];
@@ -772,7 +773,7 @@ public partial class StoreCart : System.Web.UI.Page
             System.Web.UI.WebControls.Repeater cartinfo = (System.Web.UI.WebControls.Repeater)e.Item.FindControl("cartinfo");//购物车信息
             //获取店铺的ID
             System.Data.DataRowView drv = (System.Data.DataRowView)e.Item.DataItem;
-            int UserIDs = EvreTix.SQLDAL.DataConvert.CLng(drv["userID"].ToString());
+            int UserIDs = DataConverter.CLng(drv["userID"].ToString());
             string sqf = "select ID from ZL_UserShop where UserID=" + UserIDs + "";
             DataTable dt = EvreTix.SQLDAL.SqlHelper.ExecuteTable(CommandType.Text, sqf);
             string chdd = "select UserName from ZL_User where UserID=" + UserIDs + "";

@@ -1,0 +1,9 @@
+namespace EvreTix.Model
+{
+    public class M_UserInfo
+    {
+        public int UserID { get; set; }
+        public string UserName { get; set; }
+        public int GroupID { get; set; }
+    }
+}
