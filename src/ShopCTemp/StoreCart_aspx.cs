@@ -40,7 +40,7 @@ public partial class StoreCart : System.Web.UI.Page
 
         if (!string.IsNullOrEmpty(messagejm))
         {
-            Label1.Text = messagejm;
+            Label1.Text = HttpUtility.HtmlEncode(messagejm);
         }
 
         //加入购物车业务开始
@@ -472,6 +472,7 @@ public partial class StoreCart : System.Web.UI.Page
                 int jm32434 = delnbcc.ProID;
 
                 delnbnnbcc = ACl.GetCartByid(delcartid);
+                if (delnbnnbcc.Userid != buserid) break;
                 int jmgvw994 = delnbnnbcc.Pronum;
                 int jsbc = jmgvw994 - delpronum;
                 if (jsbc < 0) jsbc = 0;

@@ -89,6 +89,8 @@ public class StoreCartTests
         Browser browser = site.SignIn();
         browser.Send("/StoreCart.aspx?ID=" + p1 + "," + p2 + "&Pronum=3,1", null);
         string cid = site.Sql("select id from ZL_UserCartPro where ProID=" + p1 + ";");
+        Assert.Equal(200, site.SignIn().Send("/StoreCart.aspx?menu=del&cid=" + cid, null));
+        Assert.Equal("4|40.0", CartOf(browser));
         Assert.Equal(302, browser.Send("/StoreCart.aspx?menu=del&cid=" + cid, null));
         Assert.Contains("message=删除购物车内商品ID:" + cid + "成功!", browser.Location);
         Assert.Equal(p2 + "|1|10.0|10.0", LinesOf(browser));
@@ -102,6 +104,8 @@ public class StoreCartTests
         Assert.Equal(302, browser.Send("/StoreCart.aspx?menu=editok&cid=7", null));
         browser.Send("/" + browser.Location, null);
         Assert.Contains("<span id=\"Label1\">修改购物车内商品ID:7成功!</span>", browser.Body);
+        browser.Send("/StoreCart.aspx?message=1%3C2", null);
+        Assert.Contains("<span id=\"Label1\">1&lt;2</span>", browser.Body);
     }
 
     [Fact]
