@@ -23,24 +23,23 @@ public partial class StoreCart : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         B_User.CheckIsLogged(Request.RawUrl);
-        EvreTix.Model.M_UserCart uscjm = new EvreTix.Model.M_UserCart();
-        EvreTix.Model.M_UserCartPro ucpjm = new EvreTix.Model.M_UserCartPro();
-        EvreTix.Model.M_UserProduct Proinfojm = new EvreTix.Model.M_UserProduct();
+        EvreTix.Model.M_UserCart userCart = new EvreTix.Model.M_UserCart();
+        EvreTix.Model.M_UserCartPro cartPro = new EvreTix.Model.M_UserCartPro();
 
         string userName = buser.GetLogin().UserName;
-        string messagejm = Request.QueryString["message"];
+        string message = Request.QueryString["message"];
         string types = Request.QueryString["types"];
-        string messagejm2 = "";
-        string messagejm3 = "";
+        string quotaMessage = "";
+        string cartMessage = "";
         int cartid;
         int userid;
         int pronum;
         EvreTix.Model.M_UserInfo buserinfo = buser.GetUserByName(userName);
         int buserid = buserinfo.UserID;
 
-        if (!string.IsNullOrEmpty(messagejm))
+        if (!string.IsNullOrEmpty(message))
         {
-            Label1.Text = HttpUtility.HtmlEncode(messagejm);
+            Label1.Text = HttpUtility.HtmlEncode(message);
         }
 
         //加入购物车业务开始
@@ -71,66 +70,60 @@ public partial class StoreCart : System.Web.UI.Page
         {
             if (proids.Length > 0)
             {
-                string pd432ddd = "";
                 for (int k = 0; k < proids.Length && k < pronums.Length; k++)
                 {
                     //得到当前商品的数量,和商品ID
                     int pronumk = DataConverter.CLng(pronums[k]);
                     int proidk = DataConverter.CLng(proids[k]);
-                    pd432ddd = pd432ddd + proidk + ",";
                     if (pronumk >= 1 && proidk >= 1)
                     {//判断这个商品有没有被封锁,数量价格是否正常!
                         if (bll.GetProductByUid(proidk).Rows.Count >= 1)
                         {//有这个商品
-                            EvreTix.Model.M_UserProduct pttp = bll.GetproductByid(proidk);
+                            EvreTix.Model.M_UserProduct proInfo = bll.GetproductByid(proidk);
                             if (HttpContext.Current.Request.Cookies["Shopby"] == null || HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"] == null || HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"] == "")
                             {
-                                String aFinalNum = "";
-                                aFinalNum = "CT" + Convert.ToString(System.DateTime.Now.Year) + Convert.ToString(System.DateTime.Now.Month) + Convert.ToString(System.DateTime.Now.Day) + Convert.ToString(System.DateTime.Now.Hour) + Convert.ToString(System.DateTime.Now.Minute) + Convert.ToString(System.DateTime.Now.Second) + Convert.ToString(System.DateTime.Now.Millisecond);
-                                String p5gfd5 = aFinalNum.ToString();
-                                String p5g52fd5 = EvreTix.Common.StringHelper.MD5A(p5gfd5, 10, 6);
-                                string pz642 = System.DateTime.Now.ToString();
-                                string pzvv = EvreTix.Common.StringHelper.MD5A(pz642, 5, 10);
-                                string pz888 = EvreTix.Common.StringHelper.MD5A(userName, 5, 10);
-                                string p8ggg = p5g52fd5 + "-" + pzvv + "-" + pz888;
-                                HttpContext.Current.Response.Cookies["Shopby"]["OrderNo"] = p8ggg;
+                                String aFinalNum = "CT" + Convert.ToString(System.DateTime.Now.Year) + Convert.ToString(System.DateTime.Now.Month) + Convert.ToString(System.DateTime.Now.Day) + Convert.ToString(System.DateTime.Now.Hour) + Convert.ToString(System.DateTime.Now.Minute) + Convert.ToString(System.DateTime.Now.Second) + Convert.ToString(System.DateTime.Now.Millisecond);
+                                String numHash = EvreTix.Common.StringHelper.MD5A(aFinalNum, 10, 6);
+                                string timeHash = EvreTix.Common.StringHelper.MD5A(System.DateTime.Now.ToString(), 5, 10);
+                                string userHash = EvreTix.Common.StringHelper.MD5A(userName, 5, 10);
+                                string orderNo = numHash + "-" + timeHash + "-" + userHash;
+                                HttpContext.Current.Response.Cookies["Shopby"]["OrderNo"] = orderNo;
                                 HttpContext.Current.Request.Cookies.Set(HttpContext.Current.Response.Cookies["Shopby"]);
                             }
 
-                            string carid = HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"];
+                            string cartNo = HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"];
 
-                            DataTable dts = new DataTable();
-                            dts = ACl.FondCartno(carid);
+                            DataTable dts = ACl.FondCartno(cartNo);
                             System.DateTime Addtime1;
                             string username; string Cartid; string Getip = ""; string FarePrice; double AllMoney;
 
                             if (dts.Rows.Count < 1)
                             {//无此购物车则新建
 
-                                uscjm.id = 0;
-                                uscjm.Username = userName.ToString();
-                                uscjm.Cartid = carid.ToString();
-                                uscjm.Userid = DataConverter.CLng(buserid);
-                                uscjm.Addtime = System.DateTime.Now;
-                                uscjm.colonelTime = System.DateTime.Now;
-                                uscjm.Getip = getIP();
+                                userCart.id = 0;
+                                userCart.Username = userName.ToString();
+                                userCart.Cartid = cartNo;
+                                userCart.Userid = buserid;
+                                userCart.Addtime = System.DateTime.Now;
+                                userCart.colonelTime = System.DateTime.Now;
+                                userCart.Getip = getIP();
 
-                                uscjm.AllMoney = 0;
-                                uscjm.FarePrice = pttp.FarePrice;
-                                uscjm.Pronum = 0;
-                                ACl.Add(uscjm);
+                                userCart.AllMoney = 0;
+                                userCart.FarePrice = proInfo.FarePrice;
+                                userCart.Pronum = 0;
+                                ACl.Add(userCart);
 
-                                DataTable mnsd = ACl.FondCartno(carid);
+                                DataTable newCart = ACl.FondCartno(cartNo);
 
-                                cartid = DataConverter.CLng(mnsd.Rows[0]["id"].ToString());
-                                username = mnsd.Rows[0]["Username"].ToString();
-                                Cartid = mnsd.Rows[0]["Cartid"].ToString();
-                                userid = DataConverter.CLng(mnsd.Rows[0]["Userid"].ToString());
-                                Addtime1 = DataConverter.CDate(mnsd.Rows[0]["Addtime"].ToString());
-                                Getip = mnsd.Rows[0]["Getip"].ToString();
-                                FarePrice = mnsd.Rows[0]["FarePrice"].ToString();
-                                AllMoney = DataConverter.CDouble(mnsd.Rows[0]["AllMoney"].ToString());
-                                pronum = DataConverter.CLng(mnsd.Rows[0]["Pronum"].ToString());
+                                cartid = DataConverter.CLng(newCart.Rows[0]["id"].ToString());
+                                username = newCart.Rows[0]["Username"].ToString();
+                                Cartid = newCart.Rows[0]["Cartid"].ToString();
+                                userid = DataConverter.CLng(newCart.Rows[0]["Userid"].ToString());
+                                Addtime1 = DataConverter.CDate(newCart.Rows[0]["Addtime"].ToString());
+                                Getip = newCart.Rows[0]["Getip"].ToString();
+                                FarePrice = newCart.Rows[0]["FarePrice"].ToString();
+                                AllMoney = DataConverter.CDouble(newCart.Rows[0]["AllMoney"].ToString());
+                                pronum = DataConverter.CLng(newCart.Rows[0]["Pronum"].ToString());
                             }
                             else
                             {
@@ -145,28 +138,25 @@ public partial class StoreCart : System.Web.UI.Page
                                 pronum = DataConverter.CLng(dts.Rows[0]["Pronum"].ToString());
                             }
 
-                            int nnnjm = 0;
-                            if (pttp.Quota < pronumk)
+                            int buyNum = 0;
+                            if (proInfo.Quota < pronumk)
                             {
-                                nnnjm = pttp.Quota;
-                                messagejm2 = "商品数量大于最高购买数量，系统自动将数量调整到" + nnnjm + "! ";
+                                buyNum = proInfo.Quota;
+                                quotaMessage = "商品数量大于最高购买数量，系统自动将数量调整到" + buyNum + "! ";
                             }
-                            else if (pttp.DownQuota > pronumk)
+                            else if (proInfo.DownQuota > pronumk)
                             {
-                                nnnjm = pttp.DownQuota;
-                                messagejm2 = "商品数量小于最低购买数量，系统自动将数量调整到" + nnnjm + "! ";
+                                buyNum = proInfo.DownQuota;
+                                quotaMessage = "商品数量小于最低购买数量，系统自动将数量调整到" + buyNum + "! ";
                             }
                             else
                             {
-                                nnnjm = pronumk;
+                                buyNum = pronumk;
                             }
-                            decimal ShiPrice = 0;
-                            ShiPrice = DataConverter.CDecimal(GetUserShiPrice(pttp.ID.ToString()));
+                            decimal ShiPrice = DataConverter.CDecimal(GetUserShiPrice(proInfo.ID.ToString()));
                             //入库及费用计算开始!
-                            int ynsd_wholesales = pttp.Wholesales;
-                            string aInfofr = pttp.Wholesalesinfo;
-                            decimal AllMoneyNow = (decimal)0;
-                            string[] stringaInfo = aInfofr.Split(',');
+                            decimal AllMoneyNow = 0;
+                            string[] stringaInfo = proInfo.Wholesalesinfo.Split(',');
                             string stringaInfo1 = stringaInfo[0];
                             string stringaInfo2 = stringaInfo[1];
                             string stringaInfo3 = stringaInfo[2];
@@ -176,13 +166,13 @@ public partial class StoreCart : System.Web.UI.Page
                             double strbig = DataConverter.CDouble(stringaInfo1s[0]);
                             double strmid = DataConverter.CDouble(stringaInfo2s[0]);
                             double strsm = DataConverter.CDouble(stringaInfo3s[0]);
-                            if (ynsd_wholesales == 1)
+                            if (proInfo.Wholesales == 1)
                             {
-                                if (nnnjm < strsm)
+                                if (buyNum < strsm)
                                 { //小
-                                    if (nnnjm < strmid)
+                                    if (buyNum < strmid)
                                     { //中
-                                        if (nnnjm < strbig)
+                                        if (buyNum < strbig)
                                         { //大
 
                                             ShiPrice = DataConverter.CDecimal(ShiPrice);
@@ -207,123 +197,121 @@ public partial class StoreCart : System.Web.UI.Page
                                 }
 
                             }
-                            decimal nbzs123db = ShiPrice * nnnjm;
+                            decimal proMoney = ShiPrice * buyNum;
 
-                            int pdRE = pttp.Rateset;
-                            decimal cvvvk = pttp.Rate;
-                            switch (pdRE)
+                            switch (proInfo.Rateset)
                             {
                                 case 1:    //会员优惠-8%
-                                    AllMoneyNow = nbzs123db - (nbzs123db * (cvvvk / 100));
+                                    AllMoneyNow = proMoney - (proMoney * (proInfo.Rate / 100));
 
                                     break;
                                 case 2: //会员价格
-                                    AllMoneyNow = nbzs123db;
+                                    AllMoneyNow = proMoney;
                                     break;
                                 case 3: //成本价格+加价比率
-                                    AllMoneyNow = nbzs123db + (nbzs123db * (cvvvk / 100));
+                                    AllMoneyNow = proMoney + (proMoney * (proInfo.Rate / 100));
                                     break;
                                 case 4: //成本价格
-                                    AllMoneyNow = nbzs123db;
+                                    AllMoneyNow = proMoney;
                                     break;
                             }
 
-                            bool ypd123 = false;
-                            ucpjm = Cll.GetSelect(pttp.ID, cartid);
-                            ucpjm.Addtime = System.DateTime.Now;
-                            ucpjm.CartID = cartid;
-                            ucpjm.ProID = pttp.ID;
-                            ucpjm.Shijia = DataConverter.CDouble(ShiPrice);
-                            ucpjm.Danwei = pttp.ProUnit;
-                            ucpjm.Proname = pttp.Proname;
-                            ucpjm.Username = userName;
-                            ucpjm.FarePrice = pttp.FarePrice;
-                            if (ucpjm != null && ucpjm.id > 0)
+                            bool inCart = false;
+                            cartPro = Cll.GetSelect(proInfo.ID, cartid);
+                            cartPro.Addtime = System.DateTime.Now;
+                            cartPro.CartID = cartid;
+                            cartPro.ProID = proInfo.ID;
+                            cartPro.Shijia = DataConverter.CDouble(ShiPrice);
+                            cartPro.Danwei = proInfo.ProUnit;
+                            cartPro.Proname = proInfo.Proname;
+                            cartPro.Username = userName;
+                            cartPro.FarePrice = proInfo.FarePrice;
+                            if (cartPro != null && cartPro.id > 0)
                             {
 
-                                ucpjm.AllMoney = ucpjm.AllMoney + DataConverter.CDouble(AllMoneyNow);
-                                ucpjm.Pronum = ucpjm.Pronum + nnnjm;
-                                ypd123 = true;
+                                cartPro.AllMoney = cartPro.AllMoney + DataConverter.CDouble(AllMoneyNow);
+                                cartPro.Pronum = cartPro.Pronum + buyNum;
+                                inCart = true;
                             }
                             else
                             {
-                                ucpjm.AllMoney = DataConverter.CDouble(AllMoneyNow);
-                                ucpjm.Pronum = nnnjm;
+                                cartPro.AllMoney = DataConverter.CDouble(AllMoneyNow);
+                                cartPro.Pronum = buyNum;
                             }
 
 
-                            int bb = pttp.Stock;
-                            if (pttp.Sales == 1)
+                            int stock = proInfo.Stock;
+                            if (proInfo.Sales == 1)
                             {
-                                if (pttp.Stock <= 1 && bb < 1)
+                                if (proInfo.Stock <= 1 && stock < 1)
                                 {
-                                    if (pttp.Allowed != 1)
+                                    if (proInfo.Allowed != 1)
                                     {
-                                        messagejm3 = "系统消息：加入购物车失败！缺货!系统不允许缺货时购买!";
+                                        cartMessage = "系统消息：加入购物车失败！缺货!系统不允许缺货时购买!";
                                     }
                                     else
                                     {
-                                        if (pttp.Wholesaleone == 1 && nnnjm >= 1)
+                                        if (proInfo.Wholesaleone == 1 && buyNum >= 1)
                                         {
 
-                                            if (ypd123 == true)
+                                            if (inCart == true)
                                             {
-                                                Cll.Update(ucpjm);
+                                                Cll.Update(cartPro);
                                             }
                                             else
                                             {
-                                                Cll.Add(ucpjm);
+                                                Cll.Add(cartPro);
                                             }
-                                            bll.ProUpStock(pttp.ID, bb);
-                                            uscjm.id = cartid; uscjm.Username = username.ToString(); uscjm.Cartid = Cartid.ToString();
-                                            uscjm.Userid = DataConverter.CLng(userid); uscjm.Addtime = Addtime1; uscjm.Getip = getIP();
-                                            uscjm.FarePrice = ucpjm.FarePrice; uscjm.AllMoney = AllMoney + DataConverter.CDouble(AllMoneyNow);
-                                            uscjm.Pronum = pronum + nnnjm; ACl.Update(uscjm);
-                                            messagejm3 = "系统消息：" + messagejm2 + "加入购物车成功!";
+                                            bll.ProUpStock(proInfo.ID, stock);
+                                            userCart.id = cartid; userCart.Username = username; userCart.Cartid = Cartid;
+                                            userCart.Userid = userid; userCart.Addtime = Addtime1; userCart.Getip = getIP();
+                                            userCart.FarePrice = cartPro.FarePrice; userCart.AllMoney = AllMoney + DataConverter.CDouble(AllMoneyNow);
+                                            userCart.Pronum = pronum + buyNum; ACl.Update(userCart);
+                                            cartMessage = "系统消息：" + quotaMessage + "加入购物车成功!";
                                         }
-                                        else if (pttp.Wholesales == 1 && nnnjm >= strbig)
+                                        else if (proInfo.Wholesales == 1 && buyNum >= strbig)
                                         {
 
-                                            if (ypd123 == true)
+                                            if (inCart == true)
                                             {
-                                                Cll.Update(ucpjm);
+                                                Cll.Update(cartPro);
                                             }
                                             else
                                             {
-                                                Cll.Add(ucpjm);
+                                                Cll.Add(cartPro);
                                             }
-                                            bll.ProUpStock(pttp.ID, bb);
-                                            uscjm.id = cartid; uscjm.Username = username.ToString(); uscjm.Cartid = Cartid.ToString();
-                                            uscjm.Userid = DataConverter.CLng(userid); uscjm.Addtime = Addtime1; uscjm.Getip = getIP();
-                                            uscjm.FarePrice = ucpjm.FarePrice; uscjm.AllMoney = AllMoney + DataConverter.CDouble(AllMoneyNow);
-                                            uscjm.Pronum = pronum + nnnjm;
-                                            ACl.Update(uscjm);
-                                            messagejm3 = "系统消息：" + messagejm2 + "批发加入购物车成功!";
+                                            bll.ProUpStock(proInfo.ID, stock);
+                                            userCart.id = cartid; userCart.Username = username; userCart.Cartid = Cartid;
+                                            userCart.Userid = userid; userCart.Addtime = Addtime1; userCart.Getip = getIP();
+                                            userCart.FarePrice = cartPro.FarePrice; userCart.AllMoney = AllMoney + DataConverter.CDouble(AllMoneyNow);
+                                            userCart.Pronum = pronum + buyNum;
+                                            ACl.Update(userCart);
+                                            cartMessage = "系统消息：" + quotaMessage + "批发加入购物车成功!";
                                         }
                                         else
                                         {
-                                            messagejm3 = "系统消息：加入购物车失败!系统不允许单独购买!或者购买数量少于一!";
+                                            cartMessage = "系统消息：加入购物车失败!系统不允许单独购买!或者购买数量少于一!";
                                         }
                                     }
                                 }
                                 else
                                 {
-                                    if (ypd123 == true)
+                                    if (inCart == true)
                                     {
-                                        Cll.Update(ucpjm);
+                                        Cll.Update(cartPro);
                                     }
                                     else
                                     {
-                                        Cll.Add(ucpjm);
+                                        Cll.Add(cartPro);
                                     }
-                                    bll.ProUpStock(pttp.ID, bb);
-                                    uscjm.id = cartid; uscjm.Username = username.ToString(); uscjm.Cartid = Cartid.ToString(); uscjm.Userid = DataConverter.CLng(userid);
-                                    uscjm.Addtime = Addtime1; uscjm.Getip = getIP(); uscjm.FarePrice = ucpjm.FarePrice;
-                                    uscjm.AllMoney = AllMoney + DataConverter.CDouble(AllMoneyNow);
-                                    uscjm.Pronum = pronum + nnnjm;
-                                    uscjm.colonelTime = System.DateTime.Now;
-                                    ACl.Update(uscjm);
-                                    messagejm3 = "系统消息：" + messagejm2 + "加入购物车成功!";
+                                    bll.ProUpStock(proInfo.ID, stock);
+                                    userCart.id = cartid; userCart.Username = username; userCart.Cartid = Cartid; userCart.Userid = userid;
+                                    userCart.Addtime = Addtime1; userCart.Getip = getIP(); userCart.FarePrice = cartPro.FarePrice;
+                                    userCart.AllMoney = AllMoney + DataConverter.CDouble(AllMoneyNow);
+                                    userCart.Pronum = pronum + buyNum;
+                                    userCart.colonelTime = System.DateTime.Now;
+                                    ACl.Update(userCart);
+                                    cartMessage = "系统消息：" + quotaMessage + "加入购物车成功!";
 
 
                                 }
@@ -332,7 +320,7 @@ public partial class StoreCart : System.Web.UI.Page
                             }
                             else
                             {
-                                messagejm3 = "此商品已经停止了销售!";
+                                cartMessage = "此商品已经停止了销售!";
                             }
 
 
@@ -344,7 +332,7 @@ public partial class StoreCart : System.Web.UI.Page
 
                 }//..........................循环完成...........
 
-                Response.Redirect("StoreCart.aspx?types=" + Request.QueryString["types"] + "&SID=" + Request.QueryString["SID"] + "&FareID=" + Request.QueryString["FareID"] + "&message=" + messagejm3 + "");
+                Response.Redirect("StoreCart.aspx?types=" + Request.QueryString["types"] + "&SID=" + Request.QueryString["SID"] + "&FareID=" + Request.QueryString["FareID"] + "&message=" + cartMessage + "");
 
 
 
@@ -491,14 +479,14 @@ public partial class StoreCart : System.Web.UI.Page
 
 
                 Cll.DeleteByID(cid);
-                messagejm = "删除购物车内商品ID:" + cid + "成功!";
-                Response.Redirect("StoreCart.aspx?types=" + Request.QueryString["types"] + "&SID=" + Request.QueryString["SID"] + "&message=" + messagejm + "");
+                message = "删除购物车内商品ID:" + cid + "成功!";
+                Response.Redirect("StoreCart.aspx?types=" + Request.QueryString["types"] + "&SID=" + Request.QueryString["SID"] + "&message=" + message + "");
                 break;
             case "edit":
                 break;
             case "editok":
-                messagejm = "修改购物车内商品ID:" + cid + "成功!";
-                Response.Redirect("StoreCart.aspx?types=" + Request.QueryString["types"] + "&SID=" + Request.QueryString["SID"] + "&message=" + messagejm + "");
+                message = "修改购物车内商品ID:" + cid + "成功!";
+                Response.Redirect("StoreCart.aspx?types=" + Request.QueryString["types"] + "&SID=" + Request.QueryString["SID"] + "&message=" + message + "");
                 break;
         }
         }
