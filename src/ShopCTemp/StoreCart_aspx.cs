@@ -359,45 +359,43 @@ public partial class StoreCart : System.Web.UI.Page
                 iPageCurrent = 1;
             }
 
-            string carid2092 = System.Web.HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"].ToString();
+            string cartNo = System.Web.HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"];
 
 
 
 
             //使用DataTable获取记录数开始
-            System.Data.DataTable DataTable197 = ACl.FondCartno(carid2092); if (DataTable197.Rows.Count > 0)
+            System.Data.DataTable cartTable = ACl.FondCartno(cartNo); if (cartTable.Rows.Count > 0)
             {
-                int cid135 = DataConverter.CLng(DataTable197.Rows[0]["id"]);
-                getscore(cid135);
-                DataTable vvv893 = Cll.GetCartProCartID(cid135);
-                string sqffdd = "select UserID from ZL_UserShop where ID in (SELECT Proid FROM ZL_UserCartPro where CartID=" + cid135 + " ) group by UserID";
+                int listCartID = DataConverter.CLng(cartTable.Rows[0]["id"]);
+                getscore(listCartID);
+                DataTable cartPros = Cll.GetCartProCartID(listCartID);
+                string shopSql = "select UserID from ZL_UserShop where ID in (SELECT Proid FROM ZL_UserCartPro where CartID=" + listCartID + " ) group by UserID";
 
-                DataTable dg432 = EvreTix.SQLDAL.SqlHelper.ExecuteTable(CommandType.Text, sqffdd);
-                PagedDataSource pg2k = new PagedDataSource();
-                pg2k.DataSource = dg432.DefaultView;
-                pg2k.AllowPaging = true;
-                pg2k.PageSize =10;
-                pg2k.CurrentPageIndex = iPageCurrent - 1;
-                product.DataSource = pg2k; product.DataBind();
-                Allnum.Text = vvv893.DefaultView.Count.ToString();
+                DataTable shops = EvreTix.SQLDAL.SqlHelper.ExecuteTable(CommandType.Text, shopSql);
+                PagedDataSource pager = new PagedDataSource();
+                pager.DataSource = shops.DefaultView;
+                pager.AllowPaging = true;
+                pager.PageSize =10;
+                pager.CurrentPageIndex = iPageCurrent - 1;
+                product.DataSource = pager; product.DataBind();
+                Allnum.Text = cartPros.DefaultView.Count.ToString();
 
-                int pn = pg2k.PageCount;
-                int cp = pg2k.CurrentPageIndex;
-                int c0 = iPageCurrent - 1;
-                int c = iPageCurrent + 1;
-                int d = pn;
+                int pn = pager.PageCount;
+                int prevPage = iPageCurrent - 1;
+                int nextPage = iPageCurrent + 1;
                 if (pn <= iPageCurrent)
                 {
-                    c = pn;
+                    nextPage = pn;
                     Downpage.Enabled = false;
                 }
                 else
                 {
                     Downpage.Enabled = true;
                 }
-                if (c0 <= 0)
+                if (prevPage <= 0)
                 {
-                    c0 = 0;
+                    prevPage = 0;
                     Nextpage.Enabled = false;
                 }
                 else
@@ -405,13 +403,13 @@ public partial class StoreCart : System.Web.UI.Page
                     Nextpage.Enabled = true;
                 }
                 Toppage.Text = "<a href=?Currentpage=0>首页</a>";
-                Nextpage.Text = "<a href=?Currentpage=" + c0.ToString() + ">上一页</a>";
-                Downpage.Text = "<a href=?Currentpage=" + c.ToString() + ">下一页</a>";
-                Endpage.Text = "<a href=?Currentpage=" + d.ToString() + ">尾页</a>";
+                Nextpage.Text = "<a href=?Currentpage=" + prevPage.ToString() + ">上一页</a>";
+                Downpage.Text = "<a href=?Currentpage=" + nextPage.ToString() + ">下一页</a>";
+                Endpage.Text = "<a href=?Currentpage=" + pn.ToString() + ">尾页</a>";
 
                 Nowpage.Text = iPageCurrent.ToString();
                 PageSize.Text = pn.ToString();
-                pagess.Text = pg2k.PageSize.ToString();
+                pagess.Text = pager.PageSize.ToString();
                 if (!this.Page.IsPostBack)
                 {
                     for (int w = 1; w <= pn; w++)
@@ -422,13 +420,13 @@ public partial class StoreCart : System.Web.UI.Page
 
 
 
-                int f432kk = vvv893.Rows.Count;
+                int proCount = cartPros.Rows.Count;
                 double AllMoney2 = 0;
                 double FarePrice = 0;
-                for (int k = 0; k < f432kk; k++)
+                for (int k = 0; k < proCount; k++)
                 {
-                    DataConverter.CLng(vvv893.Rows[k]["Pronum"].ToString());
-                    AllMoney2 = AllMoney2 + Convert.ToDouble(vvv893.Rows[k]["AllMoney"]);
+                    DataConverter.CLng(cartPros.Rows[k]["Pronum"].ToString());
+                    AllMoney2 = AllMoney2 + Convert.ToDouble(cartPros.Rows[k]["AllMoney"]);
                 }
 
                 AllMoney2 = Math.Round(AllMoney2, 2) + FarePrice;
@@ -452,30 +450,24 @@ public partial class StoreCart : System.Web.UI.Page
         switch (menu)
         {
             case "del"://删除
-                EvreTix.Model.M_UserCartPro delnbcc = new EvreTix.Model.M_UserCartPro();
-                EvreTix.Model.M_UserCart delnbnnbcc = new EvreTix.Model.M_UserCart();
-                delnbcc = Cll.GetCartProByid(cid);
-                int delcartid = delnbcc.CartID;
-                int delpronum = delnbcc.Pronum;
-                int jm32434 = delnbcc.ProID;
+                EvreTix.Model.M_UserCartPro delCartPro = Cll.GetCartProByid(cid);
 
-                delnbnnbcc = ACl.GetCartByid(delcartid);
-                if (delnbnnbcc.Userid != buserid) break;
-                int jmgvw994 = delnbnnbcc.Pronum;
-                int jsbc = jmgvw994 - delpronum;
-                if (jsbc < 0) jsbc = 0;
-                EvreTix.Model.M_UserCart delnbcc2 = new EvreTix.Model.M_UserCart();
-                delnbcc2.id = delnbnnbcc.id;
-                delnbcc2.Username = delnbnnbcc.Username;
-                delnbcc2.Cartid = delnbnnbcc.Cartid;
-                delnbcc2.Userid = delnbnnbcc.Userid;
-                delnbcc2.Addtime = delnbnnbcc.Addtime;
-                delnbcc2.Getip = getIP();
-                delnbcc2.colonelTime = System.DateTime.Now;
-                delnbcc2.AllMoney = delnbnnbcc.AllMoney - delnbcc.AllMoney;
-                delnbcc2.Pronum = jsbc;
+                EvreTix.Model.M_UserCart delCart = ACl.GetCartByid(delCartPro.CartID);
+                if (delCart.Userid != buserid) break;
+                int leftPronum = delCart.Pronum - delCartPro.Pronum;
+                if (leftPronum < 0) leftPronum = 0;
+                EvreTix.Model.M_UserCart updateCart = new EvreTix.Model.M_UserCart();
+                updateCart.id = delCart.id;
+                updateCart.Username = delCart.Username;
+                updateCart.Cartid = delCart.Cartid;
+                updateCart.Userid = delCart.Userid;
+                updateCart.Addtime = delCart.Addtime;
+                updateCart.Getip = getIP();
+                updateCart.colonelTime = System.DateTime.Now;
+                updateCart.AllMoney = delCart.AllMoney - delCartPro.AllMoney;
+                updateCart.Pronum = leftPronum;
 
-                ACl.Update(delnbcc2);
+                ACl.Update(updateCart);
 
 
                 Cll.DeleteByID(cid);
