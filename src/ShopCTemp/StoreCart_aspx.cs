@@ -506,70 +506,68 @@ public partial class StoreCart : System.Web.UI.Page
 
     public string getproimg(string proid)
     {
-        int adssccf = DataConverter.CLng(proid);
-        EvreTix.Model.M_UserProduct Proifno = bll.GetproductByid(adssccf);
-        string StrFa = Proifno.Thumbnails;
-        return getproimgs(StrFa);
+        int id = DataConverter.CLng(proid);
+        EvreTix.Model.M_UserProduct proInfo = bll.GetproductByid(id);
+        return getproimgs(proInfo.Thumbnails);
     }
     //购物车商品图 显示默认图
-    public string getproimgs(string type)
+    public string getproimgs(string pic)
     {
-        string cijm = "";
+        string img = "";
 
-        if (!string.IsNullOrEmpty(type))
+        if (!string.IsNullOrEmpty(pic))
         {
-            type = type.ToLower();
+            pic = pic.ToLower();
         }
-        if (!string.IsNullOrEmpty(type))
+        if (!string.IsNullOrEmpty(pic))
         {
-            if (type.IndexOf(".gif") > -1 || type.IndexOf(".jpg") > -1 || type.IndexOf(".png") > -1)
+            if (pic.IndexOf(".gif") > -1 || pic.IndexOf(".jpg") > -1 || pic.IndexOf(".png") > -1)
             {
 
 
 
-                string gdsi = SiteConfig.SiteOption.UploadDir.Replace("/", "") + "/";
-                if (type.StartsWith("http://", true, CultureInfo.CurrentCulture) || type.StartsWith("/", true, CultureInfo.CurrentCulture) || type.StartsWith(gdsi, true, CultureInfo.CurrentCulture))
+                string uploadDir = SiteConfig.SiteOption.UploadDir.Replace("/", "") + "/";
+                if (pic.StartsWith("http://", true, CultureInfo.CurrentCulture) || pic.StartsWith("/", true, CultureInfo.CurrentCulture) || pic.StartsWith(uploadDir, true, CultureInfo.CurrentCulture))
                 {
-                    cijm = "<img src=../../" + type + " width=60 height=45>";
+                    img = "<img src=../../" + pic + " width=60 height=45>";
                 }
                 else
                 {
-                    cijm = "<img src=../../" + SiteConfig.SiteOption.UploadDir + "/" + type + " width=60 height=45>";
+                    img = "<img src=../../" + SiteConfig.SiteOption.UploadDir + "/" + pic + " width=60 height=45>";
                 }
             }
             else
             {
-                cijm = "<img src=../../UploadFiles/nopic.gif width=60 height=45>";
+                img = "<img src=../../UploadFiles/nopic.gif width=60 height=45>";
             }
         }
         else
         {
-            cijm = "<img src=../../UploadFiles/nopic.gif width=60 height=45>";
+            img = "<img src=../../UploadFiles/nopic.gif width=60 height=45>";
         }
-        return cijm;
+        return img;
     }
 
 
 
     public string getProUnit(string proid)
     {
-        int aaswss = DataConverter.CLng(proid);
-        EvreTix.Model.M_UserProduct Proinfo13 = bll.GetproductByid(aaswss);
-        string sts = Proinfo13.ProUnit;
-        return sts;
+        int id = DataConverter.CLng(proid);
+        EvreTix.Model.M_UserProduct proInfo = bll.GetproductByid(id);
+        return proInfo.ProUnit;
     }
 
 
     //是否打折 显示价格jiage
     public string getjiage(string type, string proid)
     {
-        int aa = DataConverter.CLng(proid);
-        int mm = DataConverter.CLng(type);
-        EvreTix.Model.M_UserProduct Proinfovvv = bll.GetproductByid(aa);
+        int id = DataConverter.CLng(proid);
+
+        EvreTix.Model.M_UserProduct proInfo = bll.GetproductByid(id);
         string d = "";
         if (type == "1")
         {
-            d = DataConverter.CDouble(Math.Round(Proinfovvv.ShiPrice, 2)).ToString();
+            d = Math.Round(proInfo.ShiPrice, 2).ToString();
         }
         else if (type == "2")
         {
@@ -585,31 +583,30 @@ public partial class StoreCart : System.Web.UI.Page
     // newstype 特价商品显示字匹
     public string formatnewstype(string proid)
     {
-        int proid2 = DataConverter.CLng(proid);
-        EvreTix.Model.M_UserProduct Proinfo = bll.GetproductByid(proid2);
-        int str1 = Proinfo.ProClass;
+        int id = DataConverter.CLng(proid);
+        EvreTix.Model.M_UserProduct proInfo = bll.GetproductByid(id);
         int newstype;
 
-        string str2 = "";
+        string text = "";
 
-        newstype = DataConverter.CLng(str1.ToString());
+        newstype = proInfo.ProClass;
         if (newstype == 2)
         {
-            str2 = "<font color=red>特价</font>";
+            text = "<font color=red>特价</font>";
         }
         else if (newstype == 1)
         {
-            str2 = "<font color=blue>正常</font>";
+            text = "<font color=blue>正常</font>";
         }
-        return str2;
+        return text;
     }
     //计算商品总价
     public string getprojia(string cid)
     {
-        int cudsjsd = DataConverter.CLng(cid);
+        int id = DataConverter.CLng(cid);
         string d = "";
-        EvreTix.Model.M_UserCartPro dcc23 = Cll.GetCartProByid(cudsjsd);
-        d = Math.Round((dcc23.Shijia * dcc23.Pronum), 2).ToString();
+        EvreTix.Model.M_UserCartPro cartPro = Cll.GetCartProByid(id);
+        d = Math.Round((cartPro.Shijia * cartPro.Pronum), 2).ToString();
         if (d.IndexOf(".") == -1)
         {
             d = d + ".00";
@@ -626,32 +623,30 @@ public partial class StoreCart : System.Web.UI.Page
     //格式化数值
     public string shijia(string jiage)
     {
-        double ddx21 = DataConverter.CDouble(jiage);
-        double ss = Math.Round(ddx21, 2);
-        string ssq = ss.ToString();
-        if (ssq.IndexOf(".") == -1)
+        double price = DataConverter.CDouble(jiage);
+        string priceText = Math.Round(price, 2).ToString();
+        if (priceText.IndexOf(".") == -1)
         {
-            ssq = ssq + ".00";
+            priceText = priceText + ".00";
         }
-        return ssq;
+        return priceText;
     }
 
     //得到积分
     protected void getscore(int id)
     {
-        int jifen432 = 0;
-        DataTable cartProDt = new DataTable();
-        cartProDt = Cll.GetCartProCartID(id);
-        for (int c1 = 0; c1 < cartProDt.Rows.Count; c1++)
+        int score = 0;
+        DataTable cartProDt = Cll.GetCartProCartID(id);
+        for (int i = 0; i < cartProDt.Rows.Count; i++)
         {
             //取得数量
-            int cijm = DataConverter.CLng(cartProDt.Rows[c1]["Pronum"]);
-            int proids = DataConverter.CLng(cartProDt.Rows[c1]["ProID"]);
+            int num = DataConverter.CLng(cartProDt.Rows[i]["Pronum"]);
+            int proid = DataConverter.CLng(cartProDt.Rows[i]["ProID"]);
             //取出对应积分.
-            EvreTix.Model.M_UserProduct prtp = bll.GetproductByid(proids);
-            jifen432 += prtp.Integral * cijm;
+            EvreTix.Model.M_UserProduct proInfo = bll.GetproductByid(proid);
+            score += proInfo.Integral * num;
         }
-        allscore.Text = jifen432.ToString();
+        allscore.Text = score.ToString();
     }
 
 
