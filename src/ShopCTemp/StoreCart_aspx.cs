@@ -19,7 +19,7 @@ public partial class StoreCart : System.Web.UI.Page
     protected EvreTix.BLL.B_UserCartPro Cll = new EvreTix.BLL.B_UserCartPro();
     protected EvreTix.BLL.B_UserCart ACl = new EvreTix.BLL.B_UserCart();
     protected B_Content contentBll = new B_Content();
-    private int catid;
+    private int cartID;
     protected void Page_Load(object sender, EventArgs e)
     {
         B_User.CheckIsLogged(Request.RawUrl);
@@ -661,7 +661,7 @@ public partial class StoreCart : System.Web.UI.Page
         }
         else
         {
-            if (bll.CheckIsOneShop(Cll.GetProductIDByCarID(catid)))
+            if (bll.CheckIsOneShop(Cll.GetProductIDByCarID(cartID)))
             {
                 Response.Cookies["Store"]["ID"] = Request.Form["idChk"];
                 Response.Redirect("ConfirmStoreCart.aspx?types=" + Request.QueryString["types"] + "&SID=" + Request.Form["ShopID"]);
@@ -676,34 +676,34 @@ public partial class StoreCart : System.Web.UI.Page
 
     private double GetUserShiPrice(string pid)
     {
-        EvreTix.Model.M_UserProduct Proifno = bll.GetproductByid(EvreTix.Common.DataConverter.CLng(pid));
+        EvreTix.Model.M_UserProduct proInfo = bll.GetproductByid(EvreTix.Common.DataConverter.CLng(pid));
         double Price = 0;
-        if (Proifno != null && Proifno.ID > 0)
+        if (proInfo != null && proInfo.ID > 0)
         {
             string[] p; string[] up;
-            p = Proifno.FestPeriod.Split('|');
-            Price = EvreTix.Common.DataConverter.CDouble(Proifno.LinPrice);
+            p = proInfo.FestPeriod.Split('|');
+            Price = EvreTix.Common.DataConverter.CDouble(proInfo.LinPrice);
             if (p != null && p.Length > 1)
             {
-                if (EvreTix.Common.DataConverter.CDate(p[0]) <= System.DateTime.Now && EvreTix.Common.DataConverter.CDate(p[1]) >= System.DateTime.Now && Proifno.FestlPrice > 0)
+                if (EvreTix.Common.DataConverter.CDate(p[0]) <= System.DateTime.Now && EvreTix.Common.DataConverter.CDate(p[1]) >= System.DateTime.Now && proInfo.FestlPrice > 0)
                 {
-                    Price = Proifno.FestlPrice;
+                    Price = proInfo.FestlPrice;
                 }
                 else
                 {
-                    if (System.DateTime.Now.AddDays(Proifno.bookDay) >= EvreTix.Common.DataConverter.CDate(p[0]) && System.DateTime.Now.AddDays(Proifno.bookDay) <= EvreTix.Common.DataConverter.CDate(p[1]) && Proifno.BookPrice > 0)
+                    if (System.DateTime.Now.AddDays(proInfo.bookDay) >= EvreTix.Common.DataConverter.CDate(p[0]) && System.DateTime.Now.AddDays(proInfo.bookDay) <= EvreTix.Common.DataConverter.CDate(p[1]) && proInfo.BookPrice > 0)
                     {
-                        Price = Proifno.BookPrice;
+                        Price = proInfo.BookPrice;
                     }
-                    else if (!string.IsNullOrEmpty(Proifno.UserPrice) && this.buser.CheckLogin() == true)
+                    else if (!string.IsNullOrEmpty(proInfo.UserPrice) && this.buser.CheckLogin() == true)
                     {
-                        if (Proifno.UserType == 0 && EvreTix.Common.DataConverter.CDouble(Proifno.UserPrice) > 0)
+                        if (proInfo.UserType == 0 && EvreTix.Common.DataConverter.CDouble(proInfo.UserPrice) > 0)
                         {
-                            Price = EvreTix.Common.DataConverter.CDouble(Proifno.UserPrice);
+                            Price = EvreTix.Common.DataConverter.CDouble(proInfo.UserPrice);
                         }
                         else
                         {
-                            up = Proifno.UserPrice.Split(',');
+                            up = proInfo.UserPrice.Split(',');
                             if (up != null && up.Length > 0)
                             {
                                 for (int i = 0; i < up.Length; i++)
@@ -717,19 +717,19 @@ public partial class StoreCart : System.Web.UI.Page
                             }
                             else
                             {
-                                Price = EvreTix.Common.DataConverter.CDouble(Proifno.LinPrice);
+                                Price = EvreTix.Common.DataConverter.CDouble(proInfo.LinPrice);
                             }
                         }
                     }
                     else
                     {
-                        Price = EvreTix.Common.DataConverter.CDouble(Proifno.LinPrice);
+                        Price = EvreTix.Common.DataConverter.CDouble(proInfo.LinPrice);
                     }
                 }
             }
             else
             {
-                Price = EvreTix.Common.DataConverter.CDouble(Proifno.LinPrice);
+                Price = EvreTix.Common.DataConverter.CDouble(proInfo.LinPrice);
             }
         }
         return Price;
@@ -737,41 +737,37 @@ public partial class StoreCart : System.Web.UI.Page
 
     protected void product_ItemDataBound(object sender, System.Web.UI.WebControls.RepeaterItemEventArgs e)
     {
-        string carid2 = System.Web.HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"].ToString();
+        string cartNo = System.Web.HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"];
 
-        System.Data.DataTable carid = ACl.FondCartno(carid2);
-        int cid135 = DataConverter.CLng(carid.Rows[0]["id"]);
-        catid = cid135;
-        DataTable vvv893 = Cll.GetCartProCartID(cid135);
+        System.Data.DataTable cartTable = ACl.FondCartno(cartNo);
+        cartID = DataConverter.CLng(cartTable.Rows[0]["id"]);
         if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
         {
             System.Web.UI.WebControls.Label L_Shop = (System.Web.UI.WebControls.Label)e.Item.FindControl("L_Shop");//店铺名
             System.Web.UI.WebControls.Repeater cartinfo = (System.Web.UI.WebControls.Repeater)e.Item.FindControl("cartinfo");//购物车信息
             //获取店铺的ID
             System.Data.DataRowView drv = (System.Data.DataRowView)e.Item.DataItem;
-            int UserIDs = DataConverter.CLng(drv["userID"].ToString());
-            string sqf = "select ID from ZL_UserShop where UserID=" + UserIDs + "";
-            DataTable dt = EvreTix.SQLDAL.SqlHelper.ExecuteTable(CommandType.Text, sqf);
-            string chdd = "select UserName from ZL_User where UserID=" + UserIDs + "";
-            DataTable dtName = EvreTix.SQLDAL.SqlHelper.ExecuteTable(CommandType.Text, chdd);
-            string c1 = "select TableName from ZL_CommonModel where Inputer=@Inputer And TableName like 'ZL_Store_%'";
-            DataTable dtModel = EvreTix.SQLDAL.SqlHelper.ExecuteTable(CommandType.Text, c1, new System.Data.SqlClient.SqlParameter[] { new System.Data.SqlClient.SqlParameter("@Inputer", dtName.Rows[0]["UserName"].ToString()) });
-            string s1 = dt.Rows[0]["ID"].ToString();
-            string RusSql = "select StoreName from " + dtModel.Rows[0]["TableName"].ToString() + " where UserID=" + UserIDs + "";
-            DataTable dtStoreName = EvreTix.SQLDAL.SqlHelper.ExecuteTable(CommandType.Text, RusSql);
-            string str = dtStoreName.Rows[0]["StoreName"].ToString();
-            L_Shop.Text =str;
-            DataTable dt4 = EvreTix.SQLDAL.Sql.Sel("ZL_UserCartPro", "ProID in (select ID from ZL_UserShop where UserID=" + UserIDs + ")  and CartID=" + cid135 + "", "");
-            cartinfo.DataSource = dt4;
+            int shopUserID = DataConverter.CLng(drv["userID"].ToString());
+
+            string nameSql = "select UserName from ZL_User where UserID=" + shopUserID + "";
+            DataTable dtName = EvreTix.SQLDAL.SqlHelper.ExecuteTable(CommandType.Text, nameSql);
+            string modelSql = "select TableName from ZL_CommonModel where Inputer=@Inputer And TableName like 'ZL_Store_%'";
+            DataTable dtModel = EvreTix.SQLDAL.SqlHelper.ExecuteTable(CommandType.Text, modelSql, new System.Data.SqlClient.SqlParameter[] { new System.Data.SqlClient.SqlParameter("@Inputer", dtName.Rows[0]["UserName"].ToString()) });
+
+            string storeSql = "select StoreName from " + dtModel.Rows[0]["TableName"].ToString() + " where UserID=" + shopUserID + "";
+            DataTable dtStoreName = EvreTix.SQLDAL.SqlHelper.ExecuteTable(CommandType.Text, storeSql);
+            L_Shop.Text = dtStoreName.Rows[0]["StoreName"].ToString();
+            DataTable shopPros = EvreTix.SQLDAL.Sql.Sel("ZL_UserCartPro", "ProID in (select ID from ZL_UserShop where UserID=" + shopUserID + ")  and CartID=" + cartID + "", "");
+            cartinfo.DataSource = shopPros;
             cartinfo.DataBind();
        
-            int f4 = dt4.Rows.Count;
+            int proCount = shopPros.Rows.Count;
             double AllMoney = 0;
             double FarePrice = 0;
-            for (int k = 0; k < f4; k++)
+            for (int k = 0; k < proCount; k++)
             {
-                DataConverter.CLng(dt4.Rows[k]["Pronum"].ToString());
-                AllMoney = AllMoney + Convert.ToDouble(dt4.Rows[k]["AllMoney"]);
+                DataConverter.CLng(shopPros.Rows[k]["Pronum"].ToString());
+                AllMoney = AllMoney + Convert.ToDouble(shopPros.Rows[k]["AllMoney"]);
             }
 
             AllMoney = Math.Round(AllMoney, 2) + FarePrice;
