@@ -16,8 +16,8 @@ public partial class StoreCart : System.Web.UI.Page
     
     protected EvreTix.BLL.B_UserProduct bll = new EvreTix.BLL.B_UserProduct();
     protected B_User buser = new B_User();
-    protected EvreTix.BLL.B_UserCartPro Cll = new EvreTix.BLL.B_UserCartPro();
-    protected EvreTix.BLL.B_UserCart ACl = new EvreTix.BLL.B_UserCart();
+    protected EvreTix.BLL.B_UserCartPro cartProBll = new EvreTix.BLL.B_UserCartPro();
+    protected EvreTix.BLL.B_UserCart cartBll = new EvreTix.BLL.B_UserCart();
     protected B_Content contentBll = new B_Content();
     private int cartID;
     protected void Page_Load(object sender, EventArgs e)
@@ -93,7 +93,7 @@ public partial class StoreCart : System.Web.UI.Page
 
                             string cartNo = HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"];
 
-                            DataTable dts = ACl.FondCartno(cartNo);
+                            DataTable dts = cartBll.FondCartno(cartNo);
                             System.DateTime Addtime1;
                             string username; string Cartid; string Getip = ""; string FarePrice; double AllMoney;
 
@@ -111,9 +111,9 @@ public partial class StoreCart : System.Web.UI.Page
                                 userCart.AllMoney = 0;
                                 userCart.FarePrice = proInfo.FarePrice;
                                 userCart.Pronum = 0;
-                                ACl.Add(userCart);
+                                cartBll.Add(userCart);
 
-                                DataTable newCart = ACl.FondCartno(cartNo);
+                                DataTable newCart = cartBll.FondCartno(cartNo);
 
                                 cartid = DataConverter.CLng(newCart.Rows[0]["id"].ToString());
                                 username = newCart.Rows[0]["Username"].ToString();
@@ -217,7 +217,7 @@ public partial class StoreCart : System.Web.UI.Page
                             }
 
                             bool inCart = false;
-                            cartPro = Cll.GetSelect(proInfo.ID, cartid);
+                            cartPro = cartProBll.GetSelect(proInfo.ID, cartid);
                             cartPro.Addtime = System.DateTime.Now;
                             cartPro.CartID = cartid;
                             cartPro.ProID = proInfo.ID;
@@ -256,17 +256,17 @@ public partial class StoreCart : System.Web.UI.Page
 
                                             if (inCart == true)
                                             {
-                                                Cll.Update(cartPro);
+                                                cartProBll.Update(cartPro);
                                             }
                                             else
                                             {
-                                                Cll.Add(cartPro);
+                                                cartProBll.Add(cartPro);
                                             }
                                             bll.ProUpStock(proInfo.ID, stock);
                                             userCart.id = cartid; userCart.Username = username; userCart.Cartid = Cartid;
                                             userCart.Userid = userid; userCart.Addtime = Addtime1; userCart.Getip = getIP();
                                             userCart.FarePrice = cartPro.FarePrice; userCart.AllMoney = AllMoney + DataConverter.CDouble(AllMoneyNow);
-                                            userCart.Pronum = pronum + buyNum; ACl.Update(userCart);
+                                            userCart.Pronum = pronum + buyNum; cartBll.Update(userCart);
                                             cartMessage = "系统消息：" + quotaMessage + "加入购物车成功!";
                                         }
                                         else if (proInfo.Wholesales == 1 && buyNum >= strbig)
@@ -274,18 +274,18 @@ public partial class StoreCart : System.Web.UI.Page
 
                                             if (inCart == true)
                                             {
-                                                Cll.Update(cartPro);
+                                                cartProBll.Update(cartPro);
                                             }
                                             else
                                             {
-                                                Cll.Add(cartPro);
+                                                cartProBll.Add(cartPro);
                                             }
                                             bll.ProUpStock(proInfo.ID, stock);
                                             userCart.id = cartid; userCart.Username = username; userCart.Cartid = Cartid;
                                             userCart.Userid = userid; userCart.Addtime = Addtime1; userCart.Getip = getIP();
                                             userCart.FarePrice = cartPro.FarePrice; userCart.AllMoney = AllMoney + DataConverter.CDouble(AllMoneyNow);
                                             userCart.Pronum = pronum + buyNum;
-                                            ACl.Update(userCart);
+                                            cartBll.Update(userCart);
                                             cartMessage = "系统消息：" + quotaMessage + "批发加入购物车成功!";
                                         }
                                         else
@@ -298,11 +298,11 @@ public partial class StoreCart : System.Web.UI.Page
                                 {
                                     if (inCart == true)
                                     {
-                                        Cll.Update(cartPro);
+                                        cartProBll.Update(cartPro);
                                     }
                                     else
                                     {
-                                        Cll.Add(cartPro);
+                                        cartProBll.Add(cartPro);
                                     }
                                     bll.ProUpStock(proInfo.ID, stock);
                                     userCart.id = cartid; userCart.Username = username; userCart.Cartid = Cartid; userCart.Userid = userid;
@@ -310,7 +310,7 @@ public partial class StoreCart : System.Web.UI.Page
                                     userCart.AllMoney = AllMoney + DataConverter.CDouble(AllMoneyNow);
                                     userCart.Pronum = pronum + buyNum;
                                     userCart.colonelTime = System.DateTime.Now;
-                                    ACl.Update(userCart);
+                                    cartBll.Update(userCart);
                                     cartMessage = "系统消息：" + quotaMessage + "加入购物车成功!";
 
 
@@ -365,11 +365,11 @@ public partial class StoreCart : System.Web.UI.Page
 
 
             //使用DataTable获取记录数开始
-            System.Data.DataTable cartTable = ACl.FondCartno(cartNo); if (cartTable.Rows.Count > 0)
+            System.Data.DataTable cartTable = cartBll.FondCartno(cartNo); if (cartTable.Rows.Count > 0)
             {
                 int listCartID = DataConverter.CLng(cartTable.Rows[0]["id"]);
                 getscore(listCartID);
-                DataTable cartPros = Cll.GetCartProCartID(listCartID);
+                DataTable cartPros = cartProBll.GetCartProCartID(listCartID);
                 string shopSql = "select UserID from ZL_UserShop where ID in (SELECT Proid FROM ZL_UserCartPro where CartID=" + listCartID + " ) group by UserID";
 
                 DataTable shops = EvreTix.SQLDAL.SqlHelper.ExecuteTable(CommandType.Text, shopSql);
@@ -450,9 +450,9 @@ public partial class StoreCart : System.Web.UI.Page
         switch (menu)
         {
             case "del"://删除
-                EvreTix.Model.M_UserCartPro delCartPro = Cll.GetCartProByid(cid);
+                EvreTix.Model.M_UserCartPro delCartPro = cartProBll.GetCartProByid(cid);
 
-                EvreTix.Model.M_UserCart delCart = ACl.GetCartByid(delCartPro.CartID);
+                EvreTix.Model.M_UserCart delCart = cartBll.GetCartByid(delCartPro.CartID);
                 if (delCart.Userid != buserid) break;
                 int leftPronum = delCart.Pronum - delCartPro.Pronum;
                 if (leftPronum < 0) leftPronum = 0;
@@ -467,10 +467,10 @@ public partial class StoreCart : System.Web.UI.Page
                 updateCart.AllMoney = delCart.AllMoney - delCartPro.AllMoney;
                 updateCart.Pronum = leftPronum;
 
-                ACl.Update(updateCart);
+                cartBll.Update(updateCart);
 
 
-                Cll.DeleteByID(cid);
+                cartProBll.DeleteByID(cid);
                 message = "删除购物车内商品ID:" + cid + "成功!";
                 Response.Redirect("StoreCart.aspx?types=" + Request.QueryString["types"] + "&SID=" + Request.QueryString["SID"] + "&message=" + message + "");
                 break;
@@ -605,7 +605,7 @@ public partial class StoreCart : System.Web.UI.Page
     {
         int id = DataConverter.CLng(cid);
         string d = "";
-        EvreTix.Model.M_UserCartPro cartPro = Cll.GetCartProByid(id);
+        EvreTix.Model.M_UserCartPro cartPro = cartProBll.GetCartProByid(id);
         d = Math.Round((cartPro.Shijia * cartPro.Pronum), 2).ToString();
         if (d.IndexOf(".") == -1)
         {
@@ -636,7 +636,7 @@ public partial class StoreCart : System.Web.UI.Page
     protected void getscore(int id)
     {
         int score = 0;
-        DataTable cartProDt = Cll.GetCartProCartID(id);
+        DataTable cartProDt = cartProBll.GetCartProCartID(id);
         for (int i = 0; i < cartProDt.Rows.Count; i++)
         {
             //取得数量
@@ -661,7 +661,7 @@ public partial class StoreCart : System.Web.UI.Page
         }
         else
         {
-            if (bll.CheckIsOneShop(Cll.GetProductIDByCarID(cartID)))
+            if (bll.CheckIsOneShop(cartProBll.GetProductIDByCarID(cartID)))
             {
                 Response.Cookies["Store"]["ID"] = Request.Form["idChk"];
                 Response.Redirect("ConfirmStoreCart.aspx?types=" + Request.QueryString["types"] + "&SID=" + Request.Form["ShopID"]);
@@ -739,7 +739,7 @@ public partial class StoreCart : System.Web.UI.Page
     {
         string cartNo = System.Web.HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"];
 
-        System.Data.DataTable cartTable = ACl.FondCartno(cartNo);
+        System.Data.DataTable cartTable = cartBll.FondCartno(cartNo);
         cartID = DataConverter.CLng(cartTable.Rows[0]["id"]);
         if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
         {
